@@ -1,0 +1,9 @@
+namespace SolmeTix.Legacy
+{
+	public interface IDataPageVM : IPageVM
+	{
+		object Data { get; }
+		IFrame DataLoadingIndicator { get; }
+		IErrorPanelFrame DataLoadErrorPanel { get; }
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SolmeTix
+{
+	public class Command
+	{
+		public Action Execute { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace SolmeTix
+{
+	public interface IPageVM : IFrame
+	{
+	}
+}

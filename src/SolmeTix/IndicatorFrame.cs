@@ -1,0 +1,6 @@
+namespace SolmeTix
+{
+	public class IndicatorFrame : Frame
+	{
+	}
+}

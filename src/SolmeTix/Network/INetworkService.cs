@@ -1,0 +1,7 @@
+namespace SolmeTix.Network.Core
+{
+	public interface INetworkService
+	{
+		NetworkStatus GetActualStatus();
+	}
+}

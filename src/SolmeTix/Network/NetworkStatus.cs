@@ -1,0 +1,8 @@
+namespace SolmeTix.Network.Core
+{
+	public enum NetworkStatus
+	{
+		Fail,
+		Connected
+	}
+}

@@ -1,0 +1,6 @@
+namespace SolmeTix
+{
+	public class PageVM : Frame, IPageVM
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace SolmeTix
+{
+	public enum RefreshResultEnum
+	{
+		Success,
+		Fail
+	}
+}

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using SolmeTix.Network.Core;
-using System.Runtime.Versioning;
 
 namespace SolmeTix.Legacy
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using SolmeTix.Network.Core;
 
 namespace SolmeTix.Legacy
 {

@@ -1,5 +1,3 @@
-using System;
-
 namespace SolmeTix.Legacy
 {
     public static class ProjectMetadata

@@ -47,10 +47,7 @@ namespace SolmeTix.Legacy
 
 		object IDataPageVM.Data {
 			get {
-				if (this.Data.Value != null)
-					return this.Data.Value;
-				else
-					return null;
+				return this.Data.Value;
 			}
 		}
 	}
